@@ -5,7 +5,6 @@ using System.IO;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
-using OpenNETCF.Drawing.Imaging;
 using System.Threading;
 using System.Web;
 using System.Security.Cryptography;

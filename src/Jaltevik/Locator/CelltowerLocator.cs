@@ -3,8 +3,7 @@ using System.Data.SqlServerCe;
 using Microsoft.WindowsMobile.Status;
 using LBS;
 using GoogleMaps;
-using JalteVik;
-using JalteVik.Utils;
+using Jaltevik;
 
 namespace Jaltevik.Locator
 {

@@ -4,7 +4,7 @@ using System.Globalization;
 using System.IO.Ports;
 using System.Threading;
 
-using JalteVik.Configuration;
+using Jaltevik;
 
 namespace Jaltevik.Locator
 {
