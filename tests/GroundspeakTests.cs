@@ -168,6 +168,24 @@ public class GroundspeakTests : IDisposable
         Assert.Equal(4, groundspeak.SearchForGeocaches(0, 10, 1000, 52.5163, 13.3777, false, false, false, false).Geocaches.Length);
     }
 
+    static T XmlRoundTrip<T>(T value)
+    {
+        System.Xml.Serialization.XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(typeof(T));
+        StringWriter text = new StringWriter();
+        serializer.Serialize(text, value);
+        return (T)serializer.Deserialize(new StringReader(text.ToString()));
+    }
+
+    [Fact]
+    public void RepliesAreWrittenAndReadByXmlSerializer()
+    {
+        Geocache cache = XmlRoundTrip(groundspeak.SearchForGeocaches("GC1001", true)).Geocaches.Single();
+        Assert.Equal("Under the bridge", cache.Name);
+        Assert.Equal("View", cache.Images[2].Description);
+        Assert.Equal("Berlin", XmlRoundTrip(groundspeak.GetPocketQueryList()).PocketQueryList[0].Name);
+        Assert.Equal(12, XmlRoundTrip(groundspeak.GetYourUserProfile()).Profile.User.FindCount);
+    }
+
     [Fact]
     public void SearchByCodeCountsFullCachesAgainstTheLimit()
     {

@@ -10,10 +10,10 @@ namespace Gpx.Version11
     [System.Xml.Serialization.XmlTypeAttribute("ptType")]
     public class Point {
         
-        [System.Xml.Serialization.XmlAttributeAttribute("lat", DataType="latitudeType")]
+        [System.Xml.Serialization.XmlAttributeAttribute("lat")]
         public double Latitude;
         
-        [System.Xml.Serialization.XmlAttributeAttribute("lon", DataType="longitudeType")]
+        [System.Xml.Serialization.XmlAttributeAttribute("lon")]
         public double Longitude;
         
         [System.Xml.Serialization.XmlElementAttribute("time")]

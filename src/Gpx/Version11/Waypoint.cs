@@ -8,10 +8,10 @@ namespace Gpx.Version11
     [System.Xml.Serialization.XmlTypeAttribute("wptType")]
     public class Waypoint {
 
-        [System.Xml.Serialization.XmlAttributeAttribute("lat", DataType="latitudeType")]
+        [System.Xml.Serialization.XmlAttributeAttribute("lat")]
         public double Latitude;
 
-        [System.Xml.Serialization.XmlAttributeAttribute("lon", DataType="longitudeType")]
+        [System.Xml.Serialization.XmlAttributeAttribute("lon")]
         public double Longitude;
     }
 }
