@@ -50,12 +50,21 @@ public class GroundspeakTests : IDisposable
         insert.Parameters.Add("@GcCode", System.Data.DbType.String).Value = code;
         insert.Parameters.Add("@timestamp", System.Data.DbType.DateTime).Value = timestamp;
         insert.ExecuteNonQuery();
-        return (long)new SqlCeCommand("select max(Id) from FieldNotes", Database.FieldNotes.Connection).ExecuteScalar();
+        return (long)Read("select max(Id) from FieldNotes");
+    }
+
+    static double Read(string query)
+    {
+        SqlCeDataReader reader = new SqlCeCommand(query, Database.FieldNotes.Connection).ExecuteReader();
+        reader.Read();
+        double value = reader.GetDouble(0);
+        reader.Close();
+        return value;
     }
 
     static bool Sent(long id)
     {
-        return Convert.ToInt32(new SqlCeCommand("select SentOnline from FieldNotes where Id = " + id, Database.FieldNotes.Connection).ExecuteScalar()) == 1;
+        return Read("select SentOnline from FieldNotes where Id = " + id) == 1;
     }
 
     [Fact]

@@ -6,7 +6,7 @@ using Mono.Data.Sqlite;
 
 namespace System.Data.SqlServerCe
 {
-    public class SqlCeConnection : IDisposable
+    public class SqlCeConnection
     {
         internal SqliteConnection connection;
 
@@ -17,7 +17,6 @@ namespace System.Data.SqlServerCe
 
         public void Open() { connection.Open(); }
         public void Close() { connection.Close(); }
-        public void Dispose() { connection.Dispose(); }
     }
 
     public class SqlCeCommand : IDisposable
@@ -32,7 +31,6 @@ namespace System.Data.SqlServerCe
         }
 
         public int ExecuteNonQuery() { return command.ExecuteNonQuery(); }
-        public object ExecuteScalar() { return command.ExecuteScalar(); }
         public SqlCeDataReader ExecuteReader() { return new SqlCeDataReader(command.ExecuteReader()); }
         public void Dispose() { command.Dispose(); }
     }
@@ -61,7 +59,7 @@ namespace System.Data.SqlServerCe
         }
     }
 
-    public class SqlCeDataReader : IDisposable
+    public class SqlCeDataReader
     {
         private SqliteDataReader reader;
 
@@ -73,6 +71,5 @@ namespace System.Data.SqlServerCe
         public bool Read() { return reader.Read(); }
         public double GetDouble(int i) { return reader.GetDouble(i); }
         public void Close() { reader.Close(); }
-        public void Dispose() { reader.Dispose(); }
     }
 }
