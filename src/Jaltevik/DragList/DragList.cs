@@ -35,7 +35,14 @@ namespace Jaltevik.DragList
         private int lastY;
         private DragListItem pressedItem;
 
-        private Dictionary<DragListItem, KeyValuePair<ClientAnimationCallback, long>> animations = new Dictionary<DragListItem, KeyValuePair<ClientAnimationCallback, long>>();
+        /// <summary>The running animations: each item's callback and the tick count it started at.</summary>
+        private class ClientAnimation
+        {
+            public ClientAnimationCallback Callback;
+            public long Start;
+        }
+
+        private Dictionary<DragListItem, ClientAnimation> animations = new Dictionary<DragListItem, ClientAnimation>();
         private Timer animationTimer = new Timer();
 
         public DragList()
@@ -178,7 +185,7 @@ namespace Jaltevik.DragList
 
         public void StartClientAnimation(DragListItem item, ClientAnimationCallback callback)
         {
-            animations[item] = new KeyValuePair<ClientAnimationCallback, long>(callback, Environment.TickCount);
+            animations[item] = new ClientAnimation { Callback = callback, Start = Environment.TickCount };
             animationTimer.Start();
         }
 
@@ -192,9 +199,10 @@ namespace Jaltevik.DragList
         private void animationTimer_Tick(object sender, EventArgs e)
         {
             bool changed = false;
-            foreach (KeyValuePair<DragListItem, KeyValuePair<ClientAnimationCallback, long>> animation in new List<KeyValuePair<DragListItem, KeyValuePair<ClientAnimationCallback, long>>>(animations))
+            // A copy, since a callback may stop its own animation.
+            foreach (ClientAnimation animation in new List<ClientAnimation>(animations.Values))
             {
-                changed |= animation.Value.Key(Environment.TickCount - animation.Value.Value);
+                changed |= animation.Callback(Environment.TickCount - animation.Start);
             }
             if (changed)
                 Repaint();
