@@ -123,8 +123,7 @@ namespace LiveApi
                     JObject query = PocketQueries(user).FirstOrDefault(pq => (string)pq["GUID"] == (string)call["PocketQueryGuid"]);
                     if (query == null)
                         return Status(NotFound, "No such pocket query");
-                    // The zipped file runs to the end of the reply, as the client reads it.
-                    return "{\"Status\":" + status.ToString(Formatting.None) + ",\"ZippedFile\":\"" + Convert.ToBase64String(Zip(query)).Replace("/", "\\/");
+                    return "{\"Status\":" + status.ToString(Formatting.None) + ",\"ZippedFile\":\"" + Convert.ToBase64String(Zip(query)).Replace("/", "\\/") + "\"}";
                 case "GetImagesForGeocache":
                     JObject imageCache = Cache((string)call["CacheCode"]);
                     if (imageCache == null)

@@ -188,11 +188,21 @@ namespace OpenNETCF.IO.Serial.GPS
                 {
                     break;
                 }
-                if (!line.StartsWith("$") || line.IndexOf('*') < 0)
+                int star = line.IndexOf('*');
+                if (!line.StartsWith("$") || star < 0 || !ChecksumHolds(line, star))
                     continue;
-                Parse(line.Substring(0, line.IndexOf('*')).Split(','));
+                Parse(line.Substring(0, star).Split(','));
                 if (GpsSentence != null) GpsSentence(this, new GpsSentenceEventArgs(line));
             }
+        }
+
+        // The XOR of the characters between '$' and '*' must match the two hex digits after '*'.
+        private static bool ChecksumHolds(string line, int star)
+        {
+            int sum = 0;
+            for (int i = 1; i < star; i++)
+                sum ^= line[i];
+            return line.Substring(star + 1).ToUpperInvariant() == sum.ToString("X2");
         }
 
         private void Parse(string[] fields)
