@@ -1,14 +1,13 @@
 // Stand-in for the Groundspeak Live API server: answers the calls of the program's Live API
 // client over HTTP on 127.0.0.1, computing every reply from the data file it loads at start
-// (users with access tokens, caches, pocket queries) and from the request. Field notes, finds
-// and uploads change the data in memory. Start: LiveApi.exe PORT DATAFILE.
+// (users with access tokens, caches, pocket queries) and from the request. Field notes and
+// finds change the data in memory. Start: LiveApi.exe PORT DATAFILE.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Net;
-using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
 using Newtonsoft.Json;
@@ -26,9 +25,6 @@ namespace LiveApi
         private HttpListener listener = new HttpListener();
         private JObject data;
         public string BaseUrl;
-
-        /// <summary>The fields and files that the multipart uploads brought.</summary>
-        public List<Dictionary<string, string>> Uploads = new List<Dictionary<string, string>>();
 
         public LiveApiServer(int port, string dataFile)
         {
@@ -193,8 +189,8 @@ namespace LiveApi
             if (radius != null)
             {
                 double latitude = (double)radius["Point"]["Latitude"], longitude = (double)radius["Point"]["Longitude"];
-                caches = caches.Where(c => Distance(latitude, longitude, (double)c["Latitude"], (double)c["Longitude"]) <= (double)radius["DistanceInMeters"])
-                    .OrderBy(c => Distance(latitude, longitude, (double)c["Latitude"], (double)c["Longitude"]));
+                Func<JObject, double> away = c => Distance(latitude, longitude, (double)c["Latitude"], (double)c["Longitude"]);
+                caches = caches.Where(c => away(c) <= (double)radius["DistanceInMeters"]).OrderBy(away);
             }
             JToken hiddenBy = call.SelectToken("NotHiddenByUsers.UserNames");
             if (hiddenBy != null)
@@ -246,8 +242,8 @@ namespace LiveApi
         }
 
         /// <summary>
-        /// Parses a multipart/form-data upload and keeps its fields and its file; the reply lists
-        /// them. The session cookie is set on every reply and the one that came back is kept too.
+        /// Parses a multipart/form-data upload; the reply lists its fields and its file. The
+        /// session cookie is set on every reply, and the reply holds the one that came back.
         /// </summary>
         private string Upload(HttpListenerRequest request, string body, HttpListenerResponse response)
         {
@@ -267,12 +263,10 @@ namespace LiveApi
                 {
                     upload["filename"] = Between(headers, "filename=\"", "\"");
                     upload["contenttype"] = headers.Substring(headers.IndexOf("Content-Type: ") + 14);
-                    upload["sha1"] = BitConverter.ToString(SHA1.Create().ComputeHash(Latin1.GetBytes(content)));
                     name = "file:" + name;
                 }
                 upload[name] = content;
             }
-            Uploads.Add(upload);
             response.SetCookie(new Cookie("session", Guid.NewGuid().ToString("N")));
             return JsonConvert.SerializeObject(upload);
         }
