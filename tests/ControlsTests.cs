@@ -186,8 +186,8 @@ public class ControlsTests
         {
             graphics.Clear(Color.White);
             Arrow.FillArrow(graphics, Arrow.ClassicalArrow, Pens.Black, Brushes.Red, 50, 50, 40, 0);
-            Assert.Equal(Color.Red.ToArgb(), bitmap.GetPixel(50, 80).ToArgb());
-            Assert.Equal(Color.White.ToArgb(), bitmap.GetPixel(50, 10).ToArgb());
+            Assert.Equal(Color.Red.ToArgb(), bitmap.GetPixel(50, 20).ToArgb());
+            Assert.Equal(Color.White.ToArgb(), bitmap.GetPixel(50, 90).ToArgb());
 
             graphics.Clear(Color.White);
             Arrow.FillArrow(graphics, Arrow.HeadingBug, Pens.Black, null, 50, 50, 40, Math.PI / 2);

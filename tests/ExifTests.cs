@@ -78,7 +78,9 @@ public class ExifTests
         Assert.Equal(2, exif.m_tIfdList[(int)IfdType.GPS_IFD].m_tTags.Count);
         exif.RemoveTag(IfdType.GPS_IFD, TagId.GPSLatitudeRef);
         string written = file + ".new.jpg";
-        exif.WriteFile(written);
+        using (new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.Read))
+            exif.WriteFile(written);
+        Assert.Equal("2500/10", exif.GetTag(IfdType.GPS_IFD, TagId.GPSAltitude).ValueString);
 
         Exif read = new Exif(written);
         Assert.Equal("Camera", read.GetTag(IfdType.IFD0, (TagId)0x010F).ValueString);
@@ -126,6 +128,26 @@ public class ExifTests
         Assert.Equal("N", exif.GetTag(IfdType.GPS_IFD, TagId.GPSLatitudeRef).ValueString);
         Assert.Equal("E", exif.GetTag(IfdType.GPS_IFD, TagId.GPSLongitudeRef).ValueString);
         Assert.Equal("0x00", exif.GetTag(IfdType.GPS_IFD, TagId.GPSAltitudeRef).ValueString);
+    }
+
+    [Fact]
+    public void AnApp1SegmentThatIsNotExifGetsAnExifSegmentBeforeIt()
+    {
+        byte[] xmp = System.Text.Encoding.ASCII.GetBytes("http://ns.adobe.com/xap/1.0/\0<x:xmpmeta/>");
+        List<byte> jpeg = new List<byte> { 0xFF, 0xD8, 0xFF, 0xE1, (byte)((xmp.Length + 2) >> 8), (byte)(xmp.Length + 2) };
+        jpeg.AddRange(xmp);
+        jpeg.AddRange(File.ReadAllBytes(PlainJpeg()).Skip(2));
+        string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".jpg");
+        File.WriteAllBytes(file, jpeg.ToArray());
+
+        Exif exif = new Exif(file);
+        exif.AddTag(IfdType.IFD0, TagId.GPSIFD, TagType.LONG, new byte[4]);
+        exif.AddTag(IfdType.GPS_IFD, TagId.GPSLatitudeRef, TagType.ASCII, exif.ConvertToAscii("N"));
+        exif.WriteFile(file + ".new.jpg");
+
+        Assert.Equal("N", new Exif(file + ".new.jpg").GetTag(IfdType.GPS_IFD, TagId.GPSLatitudeRef).ValueString);
+        Assert.Contains("<x:xmpmeta/>", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(file + ".new.jpg")));
+        AssertOpensAsImage(file + ".new.jpg");
     }
 
     [Fact]

@@ -154,7 +154,7 @@ public class GroundspeakTests : IDisposable
         long log = FieldNote("GC1003", found);
         long unknown = FieldNote("GC9999", found);
 
-        Assert.True(groundspeak.UploadFieldNote("GC1002", 4, found.AddHours(-1), "A \"note\"\nwith two lines", note));
+        Assert.True(groundspeak.UploadFieldNote("GC1002", 4, found.AddHours(-1), "A \"note\" -> \nwith two lines", note));
         Assert.True(Sent(note));
         Assert.Equal(12, groundspeak.GetCachesFound());
 
@@ -232,7 +232,7 @@ public class GroundspeakTests : IDisposable
     [Fact]
     public void StaticHelpers()
     {
-        Assert.Equal("a\\\"b\\\\c\\>\\n\\u0001", Groundspeak.Enquote("a\"b\\c>\n\u0001"));
+        Assert.Equal("a\\\"b\\\\c>\\n\\u0001", Groundspeak.Enquote("a\"b\\c>\n\u0001"));
         Assert.Equal("", Groundspeak.Enquote(null));
         Assert.Equal("Geocache", Groundspeak.DecodeFrom64("R2VvY2FjaGU="));
         DateTime date = new DateTime(2026, 1, 1);

@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Data.SqlServerCe;
+using System.IO.Ports;
+using System.Reflection;
+using System.Threading;
 using Jaltevik;
 using Jaltevik.Locator;
 using Xunit;
@@ -42,6 +45,33 @@ public class LocatorTests
             locator.Close();
             Assert.False(told[told.Count - 1].Valid);
             TestSetup.WaitFor(() => !locator.IsGpsAvailable());
+        }
+    }
+
+    [Theory]
+    [InlineData("default")]
+    [InlineData("opennetcf")]
+    public void ReopeningReleasesTheOldConnectionAndKeepsTheNew(string driver)
+    {
+        TestSetup.Settings("GpsDriverMethod=" + driver);
+        using (Receiver receiver = new Receiver(Rmc, Gga))
+        {
+            NmeaLocator locator = new NmeaLocator();
+            List<Coordinate> told = Listen(locator);
+            locator.Open(receiver.Port + ",4800");
+            SerialPort first = (SerialPort)typeof(NmeaLocator).GetField("comPort", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(locator);
+            locator.Open();
+            if (first != null)
+                Assert.False(first.IsOpen);
+
+            locator.Close();
+            locator.Open();
+            Thread.Sleep(1500);
+            lock (told) told.Clear();
+            TestSetup.WaitFor(() => told.Count > 0);
+            Assert.True(locator.IsGpsAvailable());
+            Assert.NotEmpty(told);
+            locator.Close();
         }
     }
 

@@ -41,6 +41,12 @@ namespace Jaltevik
 			IntPtr hObject);
 
 		/// <summary>
+		/// the font handle made by ToHfont is deleted after use
+		/// </summary>
+		[DllImport("coredll.dll")]
+		private static extern bool DeleteObject(IntPtr hObject);
+
+		/// <summary>
 		/// represents the Win32 RECT structure
 		/// </summary>
 		private struct Rect
@@ -102,6 +108,7 @@ namespace Jaltevik
 				SelectObject(hDC, defFont);
 			}
 			ReleaseDC(control.Handle, hDC);
+			DeleteObject(fhwnd);
 			return sz;
 		}
 
@@ -121,6 +128,7 @@ namespace Jaltevik
 				SelectObject(hDC, defFont);
 			}
 			ReleaseDC(control.Handle, hDC);
+			DeleteObject(fhwnd);
 			return sz;
 		}
 	}

@@ -200,12 +200,12 @@ namespace Jaltevik
             }
             
             // Open the source file
-            FileStream tOriginalFile = new FileStream( m_tFileName, FileMode.Open );
+            FileStream tOriginalFile = new FileStream( m_tFileName, FileMode.Open, FileAccess.Read );
             
             // Create the target file name if needed
             if( tFileName == null )
             {
-                tFileName = Path.GetDirectoryName( m_tFileName ) + "\\GPS_" + Path.GetFileName( m_tFileName );
+                tFileName = Path.Combine( Path.GetDirectoryName( m_tFileName ), "GPS_" + Path.GetFileName( m_tFileName ) );
             }
             
             // Open the target file
@@ -233,7 +233,7 @@ namespace Jaltevik
                     tOriginalFile.Seek( 10, SeekOrigin.Current );
                     tOriginalFile.Read( tOriginalApp1SegmentBuffer, 0, iSize - 10 );
                 }
-                else
+                else if( m_iIfd0Offset > 8 )
                 {
                     tOriginalApp1SegmentBuffer = new byte[ m_iIfd0Offset ];
                     tOriginalFile.Seek( 10, SeekOrigin.Current );
@@ -367,7 +367,10 @@ namespace Jaltevik
                     WriteWord( ref tAppBuffer, ref iIndex, (int)tExifTag.m_tType );
                     WriteLong( ref tAppBuffer, ref iIndex, (int)tExifTag.m_iSize );
                     
-                    tExifTagBigEndian = tExifTag;
+                    tExifTagBigEndian = new Tag();
+                    tExifTagBigEndian.m_tType = tExifTag.m_tType;
+                    tExifTagBigEndian.m_iSize = tExifTag.m_iSize;
+                    tExifTagBigEndian.m_tValue = (byte[])tExifTag.m_tValue.Clone();
                     
                     if( m_tTiffInfo.m_bLittleEndian == false )
                     {

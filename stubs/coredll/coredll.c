@@ -52,6 +52,13 @@ void *SelectObject(void *hdc, void *object)
     return previous;
 }
 
+/* Fonts are those of their Font objects (Mono's Font.ToHfont makes no copy), which free them:
+ * nothing is left to delete. */
+int DeleteObject(void *object)
+{
+    return 1;
+}
+
 /* Only measures (DT_CALCRECT): the rect gets the size of the text, wrapped at its width with
  * DT_WORDBREAK, in the selected font or else the default one. */
 int DrawText(void *hdc, const char *utf8, int count, RECT *rect, int format)

@@ -34,7 +34,8 @@ namespace Jaltevik.DragList
         {
             this.Width = Parent.Width;
             
-            Size size = CFMeasureString.MeasureString(Parent, text, new Rectangle(0, 0, Width, Parent.rowHeight));
+            // Measured in the font and width that Render draws the text with, right of the image.
+            Size size = CFMeasureString.MeasureString(Parent, text, new Rectangle(0, 0, Width - imgSize - 4, Parent.rowHeight), font);
             // The row is as tall as the larger of the text and the image, plus 2 px for the
             // separator line.
             this.Height = Math.Max(size.Height, imgSize) + 2;

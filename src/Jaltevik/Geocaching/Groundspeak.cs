@@ -382,7 +382,7 @@ namespace Jaltevik.Geocaching
             StringBuilder   sb      = new StringBuilder(len + 4);
             for (i = 0; i < len; i += 1) {
                 c = s[i];
-                if ((c == '\\') || (c == '\"') || (c == '>')) {
+                if ((c == '\\') || (c == '\"')) {
                     sb.Append('\\');
                     sb.Append(c);
                 }

@@ -81,9 +81,11 @@ namespace Jaltevik.Locator
             if ((RecordExists = reader.Read())&&(reader.GetDouble(0)!=0)&&(reader.GetDouble(1)!=0))
             {
                 Position = new Coordinate(reader.GetDouble(0), reader.GetDouble(1));
+                reader.Close();
             }
             else if (Config.GetBool("AllowInternetAccess"))
             {
+                reader.Close();
             
                 //Split the Cell ID:
                 String[] ParsedCellId = CellId.Split('-');
@@ -127,6 +129,7 @@ namespace Jaltevik.Locator
             }
             else
             {
+                reader.Close();
                 //we have no position
                 if (!RecordExists)
                 {

@@ -71,6 +71,9 @@ namespace Jaltevik.Locator
 				
 				try
 				{
+					// A port still open from an earlier Open is released before the next one.
+					if (this.comPort != null)
+						this.comPort.Close();
 					this.comPort = new System.IO.Ports.SerialPort(port, baudRate);
 					this.comPort.ReadTimeout = 60000;
 					this.comPort.Open();
@@ -104,6 +107,8 @@ namespace Jaltevik.Locator
 					string port = tokens[0];
 					int baudRate = int.Parse(tokens[1]);
 					shutDown = false;
+					if (this.gps != null)
+						this.gps.Stop();
 					this.gps = new OpenNETCF.IO.Serial.GPS.GPS();
 					
 					OpenNETCF.IO.Serial.BaudRates br = OpenNETCF.IO.Serial.BaudRates.CBR_4800;
@@ -160,7 +165,9 @@ namespace Jaltevik.Locator
 				if (this.comPort != null)
 				{
 					// start a worker thread for port closing so that close does not block the main thread.
-					Thread comCloser = new Thread(new ThreadStart(CloseSerialOnExit));
+					// It closes this port only, not one that a later Open makes.
+					SerialPort closingPort = this.comPort;
+					Thread comCloser = new Thread(delegate() { CloseSerialOnExit(closingPort); });
 					comCloser.Start();
 				}
 			}
@@ -174,7 +181,8 @@ namespace Jaltevik.Locator
 				if (this.gps != null)
 				{
 					// start a worker thread for port closing so that close does not block the main thread.
-					Thread comCloser = new Thread(new ThreadStart(Open_CloseSerialOnExit));
+					OpenNETCF.IO.Serial.GPS.GPS closingGps = this.gps;
+					Thread comCloser = new Thread(delegate() { Open_CloseSerialOnExit(closingGps); });
 					comCloser.Start();
 				}
 			}
@@ -193,7 +201,11 @@ namespace Jaltevik.Locator
 				
 				string[] allPortNames = System.IO.Ports.SerialPort.GetPortNames();
 				if (allPortNames == null || allPortNames.Length == 0)
+				{
+					Config.Set("GpsScanStarted", false);
+					Config.AcceptChanges();
 					return false;
+				}
 	
 				List<string> portNames = new List<string>(allPortNames);
 				// Ports are probed from the end of the list returned by GetPortNames.
@@ -230,7 +242,11 @@ namespace Jaltevik.Locator
 				Config.AcceptChanges();
 				string[] allPortNames = System.IO.Ports.SerialPort.GetPortNames();
 				if (allPortNames == null || allPortNames.Length == 0)
+				{
+					Config.Set("GpsScanStarted", false);
+					Config.AcceptChanges();
 					return false;
+				}
 	
 				List<string> portNames = new List<string>(allPortNames);
 				portNames.Reverse();
@@ -269,13 +285,13 @@ namespace Jaltevik.Locator
 			Close();
 		}
 		
-		private void CloseSerialOnExit()
+		private void CloseSerialOnExit(SerialPort closingPort)
 		{
 			try 
 			{
-				this.comPort.Close();
-				this.comPort.Dispose();
-				this.comPort = null;
+				closingPort.Close();
+				closingPort.Dispose();
+				Interlocked.CompareExchange(ref this.comPort, null, closingPort);
 			}
 			catch (Exception)
 			{}
@@ -561,12 +577,12 @@ namespace Jaltevik.Locator
 
 		}
 		
-		private void Open_CloseSerialOnExit()
+		private void Open_CloseSerialOnExit(OpenNETCF.IO.Serial.GPS.GPS closingGps)
 		{
 			try 
 			{
-				gps.Stop();
-				this.gps = null;
+				closingGps.Stop();
+				Interlocked.CompareExchange(ref this.gps, null, closingGps);
 			}
 			catch (Exception)
 			{

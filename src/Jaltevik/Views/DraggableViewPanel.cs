@@ -72,6 +72,13 @@ namespace Jaltevik.Views
         protected override void OnMouseUp(MouseEventArgs e)
         {
             dragging = false;
+            base.OnMouseUp(e);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            Global.Translations.LangChanged -= new languageChangedEventHandler(this.Translations_LangChanged);
+            base.Dispose(disposing);
         }
 
 

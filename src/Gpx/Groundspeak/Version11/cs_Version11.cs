@@ -169,8 +169,14 @@ namespace Gpx.Groundspeak.Version11
 
             // Passing the instance's namespace table makes the output use the "groundspeak" prefix
             // instead of prefixes the serializer would generate on its own.
-            writer.Serialize(file, data, data.Namespaces);
-            file.Close();
+            try
+            {
+                writer.Serialize(file, data, data.Namespaces);
+            }
+            finally
+            {
+                file.Close();
+            }
         }
 
         public XmlElement ToXmlElement()
@@ -225,8 +231,14 @@ namespace Gpx.Groundspeak.Version11
             file.XmlResolver = null;
             // This checks only whether the root element is "cache" in the groundspeak namespace. A
             // true result does not mean ReadXml will succeed on the rest of the file.
-            retVal = writer.CanDeserialize(file);
-            file.Close();
+            try
+            {
+                retVal = writer.CanDeserialize(file);
+            }
+            finally
+            {
+                file.Close();
+            }
 
             return retVal;
         }
@@ -246,8 +258,14 @@ namespace Gpx.Groundspeak.Version11
             file.XmlResolver = null;
             // Malformed or mismatching content throws from Deserialize, and the exception reaches
             // the caller.
-            retVal = (CacheDocument)writer.Deserialize(file);
-            file.Close();
+            try
+            {
+                retVal = (CacheDocument)writer.Deserialize(file);
+            }
+            finally
+            {
+                file.Close();
+            }
 
             return retVal;
         }

@@ -62,10 +62,11 @@ namespace Jaltevik.Components.Rendering
 			for (int i = 0; i < polyPoints.Length; i++)
 			{
 				// Each point is scaled by radius, turned by direction and moved to (cx, cy). With
-				// direction 0 and radius 10, the tip (1, 0) lands at (cx, cy + 10). The int cast
-				// truncates toward zero, so small arrows can lose up to a pixel per point.
+				// direction 0 and radius 10, the tip (1, 0) lands at (cx, cy - 10): north, as screen y
+				// grows downward. The int cast truncates toward zero, so small arrows can lose up to a
+				// pixel per point.
 				pp[i].X = cx + (int)(polyPoints[i].X * sinDir - polyPoints[i].Y * cosDir);
-				pp[i].Y = cy + (int)(polyPoints[i].X * cosDir + polyPoints[i].Y * sinDir);
+				pp[i].Y = cy - (int)(polyPoints[i].X * cosDir + polyPoints[i].Y * sinDir);
 			}
 
 			return pp;
