@@ -44,11 +44,15 @@ public class ExifTests
         word(2); entry(0x0201, 4, 1, 114); entry(0x0202, 4, 1, Thumbnail.Length); dword(0);
         tiff.AddRange(Thumbnail);
 
-        byte[] plain = File.ReadAllBytes(PlainJpeg());
-        List<byte> jpeg = new List<byte> { 0xFF, 0xD8, 0xFF, 0xE1, (byte)((tiff.Count + 8) >> 8), (byte)(tiff.Count + 8) };
-        jpeg.AddRange(System.Text.Encoding.ASCII.GetBytes("Exif\0\0"));
-        jpeg.AddRange(tiff);
-        jpeg.AddRange(plain.Skip(2));
+        return JpegWithApp1(System.Text.Encoding.ASCII.GetBytes("Exif\0\0").Concat(tiff).ToArray());
+    }
+
+    /// <summary>A plain JPEG with an APP1 segment of this content right after its start.</summary>
+    static string JpegWithApp1(byte[] content)
+    {
+        List<byte> jpeg = new List<byte> { 0xFF, 0xD8, 0xFF, 0xE1, (byte)((content.Length + 2) >> 8), (byte)(content.Length + 2) };
+        jpeg.AddRange(content);
+        jpeg.AddRange(File.ReadAllBytes(PlainJpeg()).Skip(2));
         string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".jpg");
         File.WriteAllBytes(file, jpeg.ToArray());
         return file;
@@ -133,13 +137,7 @@ public class ExifTests
     [Fact]
     public void AnApp1SegmentThatIsNotExifGetsAnExifSegmentBeforeIt()
     {
-        byte[] xmp = System.Text.Encoding.ASCII.GetBytes("http://ns.adobe.com/xap/1.0/\0<x:xmpmeta/>");
-        List<byte> jpeg = new List<byte> { 0xFF, 0xD8, 0xFF, 0xE1, (byte)((xmp.Length + 2) >> 8), (byte)(xmp.Length + 2) };
-        jpeg.AddRange(xmp);
-        jpeg.AddRange(File.ReadAllBytes(PlainJpeg()).Skip(2));
-        string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".jpg");
-        File.WriteAllBytes(file, jpeg.ToArray());
-
+        string file = JpegWithApp1(System.Text.Encoding.ASCII.GetBytes("http://ns.adobe.com/xap/1.0/\0<x:xmpmeta/>"));
         Exif exif = new Exif(file);
         exif.AddTag(IfdType.IFD0, TagId.GPSIFD, TagType.LONG, new byte[4]);
         exif.AddTag(IfdType.GPS_IFD, TagId.GPSLatitudeRef, TagType.ASCII, exif.ConvertToAscii("N"));
