@@ -18,7 +18,7 @@ namespace Jaltevik.Locator
 		protected bool shutDown = false;		
 		protected bool validLineRead = false;
 		protected OpenNETCF.IO.Serial.GPS.GPS gps = null;
-		private bool Open_scanIsGps = false;
+		private bool scanIsGps = false;
 		
 		/// <summary>
 		/// Returns true if the GPS hardware appears to be present.
@@ -131,8 +131,8 @@ namespace Jaltevik.Locator
 					// The driver takes the port as a device name with a trailing colon, for
 					// example "COM4:".
 					this.gps.ComPort = port + ":";
-					this.gps.GpsSentence += Open_gps_GpsSentence;
-					this.gps.GpsCommState += Open_gps_GpsCommState;
+					this.gps.GpsSentence += gps_GpsSentence;
+					this.gps.GpsCommState += gps_GpsCommState;
 					this.gps.Start();
 
 					return true;
@@ -182,7 +182,7 @@ namespace Jaltevik.Locator
 				{
 					// start a worker thread for port closing so that close does not block the main thread.
 					OpenNETCF.IO.Serial.GPS.GPS closingGps = this.gps;
-					Thread comCloser = new Thread(delegate() { Open_CloseSerialOnExit(closingGps); });
+					Thread comCloser = new Thread(delegate() { CloseDriverOnExit(closingGps); });
 					comCloser.Start();
 				}
 			}
@@ -257,7 +257,7 @@ namespace Jaltevik.Locator
 					{
 						try
 						{
-							if (Open_CheckPort(port, baudRate))
+							if (CheckPortWithDriver(port, baudRate))
 							{
 								this.ConnectionString = port + "," + baudRate;
 								Config.Set("GpsScanStarted", false);
@@ -546,7 +546,7 @@ namespace Jaltevik.Locator
 	        return (word != null && word.Length != 0);
 	    }
 		
-        void Open_gps_GpsSentence(object sender, OpenNETCF.IO.Serial.GPS.GpsSentenceEventArgs e)
+        void gps_GpsSentence(object sender, OpenNETCF.IO.Serial.GPS.GpsSentenceEventArgs e)
 		{
 			string sentence = e.Sentence;
 			
@@ -559,11 +559,11 @@ namespace Jaltevik.Locator
 			if (sentence.StartsWith("$GPRMC"))
 			{
 				newCoordinates = true;
-				Open_parseGPRMC(sentence);
+				parseGPRMCFromDriver(sentence);
 			}
 			else if (sentence.StartsWith("$GPGGA"))
 			{
-				Open_parseGPGGA(sentence);
+				parseGPGGAFromDriver(sentence);
 			}
 			
 			if (newCoordinates == true)
@@ -572,12 +572,12 @@ namespace Jaltevik.Locator
 			}
 		}
 		
-		void Open_gps_GpsCommState(object sender, OpenNETCF.IO.Serial.GPS.GpsCommStateEventArgs e)
+		void gps_GpsCommState(object sender, OpenNETCF.IO.Serial.GPS.GpsCommStateEventArgs e)
 		{
 
 		}
 		
-		private void Open_CloseSerialOnExit(OpenNETCF.IO.Serial.GPS.GPS closingGps)
+		private void CloseDriverOnExit(OpenNETCF.IO.Serial.GPS.GPS closingGps)
 		{
 			try 
 			{
@@ -589,12 +589,12 @@ namespace Jaltevik.Locator
 			}
 		}
 		
-		void Open_scanGps_GpsSentence(object sender, OpenNETCF.IO.Serial.GPS.GpsSentenceEventArgs e)
+		void scanGps_GpsSentence(object sender, OpenNETCF.IO.Serial.GPS.GpsSentenceEventArgs e)
 		{
-			Open_scanIsGps = true;
+			scanIsGps = true;
 		}
 		
-		void Open_scanGps_GpsCommState(object sender, OpenNETCF.IO.Serial.GPS.GpsCommStateEventArgs e)
+		void scanGps_GpsCommState(object sender, OpenNETCF.IO.Serial.GPS.GpsCommStateEventArgs e)
 		{
 
 		}
@@ -602,20 +602,19 @@ namespace Jaltevik.Locator
 		/// <summary>
 		/// Checks a specific serial port to see if there's any NMEA traffic coming in.
 		/// </summary>
-		public bool Open_CheckPort(string portName, int baudRate)
+		public bool CheckPortWithDriver(string portName, int baudRate)
 		{
-			Open_scanIsGps = false;
+			scanIsGps = false;
 			
 			OpenNETCF.IO.Serial.GPS.GPS scanGps = null;
 				
 			try
 			{
 				scanGps = new OpenNETCF.IO.Serial.GPS.GPS();
-				OpenNETCF.IO.Serial.BaudRates br = OpenNETCF.IO.Serial.BaudRates.CBR_4800;
-				scanGps.BaudRate = br;
+				scanGps.BaudRate = OpenNETCF.IO.Serial.BaudRates.CBR_4800;
 				scanGps.ComPort = portName + ":";
-				scanGps.GpsSentence += Open_scanGps_GpsSentence;
-				scanGps.GpsCommState += Open_scanGps_GpsCommState;
+				scanGps.GpsSentence += scanGps_GpsSentence;
+				scanGps.GpsCommState += scanGps_GpsCommState;
 				scanGps.Start();
 
 				// The port counts as a GPS if the driver raises any sentence event within 500 ms.
@@ -629,14 +628,13 @@ namespace Jaltevik.Locator
 				scanGps.Stop();
 			}
 			
-			return Open_scanIsGps;
+			return scanIsGps;
 		}
 		
-		private void Open_parseGPGGA(string sentence)
+		private void parseGPGGAFromDriver(string sentence)
 		{
 			try
 			{
-				string[] fields = sentence.Split(new char[]{','});
 				Position.Latitude = (double)gps.Pos.Latitude_Decimal;
 				if (gps.Pos.DirectionLatitude == OpenNETCF.IO.Serial.GPS.CardinalDirection.South)
 					Position.Latitude = -Position.Latitude;
@@ -667,7 +665,7 @@ namespace Jaltevik.Locator
 			{}
 		}
 		
-	    private void Open_parseGPRMC(string sentence)
+	    private void parseGPRMCFromDriver(string sentence)
 	    {
 			string[] fields = sentence.Split(new char[]{','});
 
@@ -683,17 +681,12 @@ namespace Jaltevik.Locator
 
 	        SpeedOverGround = (float)gps.Mov.SpeedKph;
 	        // Heading is the only value still read from the sentence itself.
-	        Heading = Open_isWordValid(fields[8]) ? float.Parse(fields[8], System.Globalization.NumberFormatInfo.InvariantInfo) : 0;
+	        Heading = isWordValid(fields[8]) ? float.Parse(fields[8], System.Globalization.NumberFormatInfo.InvariantInfo) : 0;
 			
 			if (Position.Valid == true)
 			{
 				LastValidPosition = Position;
 			}
-	    }
-		
-	    protected bool Open_isWordValid(string word)
-	    {
-	        return (word != null && word.Length != 0);
 	    }
 	}
 }
