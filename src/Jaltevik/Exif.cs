@@ -320,7 +320,7 @@ namespace Jaltevik
             tAppBuffer[ iIndex++ ] = (byte)( m_tTiffInfo.m_bLittleEndian ? 'I' : 'M');
             
             WriteWord( ref tAppBuffer, ref iIndex, 42 );             // Fixed value
-            WriteLong( ref tAppBuffer, ref iIndex, (int)iAppIfdSize );  // Ifd0 offset
+            WriteLong( ref tAppBuffer, ref iIndex, iAppIfdSize );  // Ifd0 offset
             
             // Write App1 Ifd0 
             iIndex += iAppIfdSize - 8;
@@ -338,24 +338,24 @@ namespace Jaltevik
                 foreach( Tag tExifTag in tIfd.m_tTags )
                 {
                     Tag tExifTagBigEndian;
-                    switch ((TagId)tExifTag.m_tId)
+                    switch (tExifTag.m_tId)
                     {
                         case TagId.ExifIFD:
-                            iOffset = (int)(iAppIfdSize + m_tIfdList[(int)IfdType.IFD0].ModifiedSize);
+                            iOffset = iAppIfdSize + m_tIfdList[(int)IfdType.IFD0].ModifiedSize;
                             tExifTag.m_tValue[0] = (byte)(iOffset);
                             tExifTag.m_tValue[1] = (byte)(iOffset >> 8);
                             tExifTag.m_tValue[2] = (byte)(iOffset >> 16);
                             tExifTag.m_tValue[3] = (byte)(iOffset >> 24);
                             break;
                         case TagId.InteroperabilityIFD:
-                            iOffset = (int)(iAppIfdSize + m_tIfdList[(int)IfdType.IFD0].ModifiedSize + m_tIfdList[(int)IfdType.EXIF_IFD].ModifiedSize + m_tIfdList[(int)IfdType.GPS_IFD].ModifiedSize);
+                            iOffset = iAppIfdSize + m_tIfdList[(int)IfdType.IFD0].ModifiedSize + m_tIfdList[(int)IfdType.EXIF_IFD].ModifiedSize + m_tIfdList[(int)IfdType.GPS_IFD].ModifiedSize;
                             tExifTag.m_tValue[0] = (byte)(iOffset);
                             tExifTag.m_tValue[1] = (byte)(iOffset >> 8);
                             tExifTag.m_tValue[2] = (byte)(iOffset >> 16);
                             tExifTag.m_tValue[3] = (byte)(iOffset >> 24);
                             break;
                         case TagId.GPSIFD:
-                            iOffset = (int)(iAppIfdSize + m_tIfdList[(int)IfdType.IFD0].ModifiedSize + m_tIfdList[(int)IfdType.EXIF_IFD].ModifiedSize);
+                            iOffset = iAppIfdSize + m_tIfdList[(int)IfdType.IFD0].ModifiedSize + m_tIfdList[(int)IfdType.EXIF_IFD].ModifiedSize;
                             tExifTag.m_tValue[0] = (byte)(iOffset);
                             tExifTag.m_tValue[1] = (byte)(iOffset >> 8);
                             tExifTag.m_tValue[2] = (byte)(iOffset >> 16);
@@ -365,7 +365,7 @@ namespace Jaltevik
 
                     WriteWord( ref tAppBuffer, ref iIndex, (int)tExifTag.m_tId );
                     WriteWord( ref tAppBuffer, ref iIndex, (int)tExifTag.m_tType );
-                    WriteLong( ref tAppBuffer, ref iIndex, (int)tExifTag.m_iSize );
+                    WriteLong( ref tAppBuffer, ref iIndex, tExifTag.m_iSize );
                     
                     tExifTagBigEndian = new Tag();
                     tExifTagBigEndian.m_tType = tExifTag.m_tType;
@@ -406,7 +406,7 @@ namespace Jaltevik
 
                 int iNextIfdOffset = 0;
                 // Thumbnail ?
-                if( (int)tIfd.m_tIfdType == (int)IfdType.IFD0 && m_tIfdList[ (int)IfdType.IFD1 ].ModifiedSize > 0 )
+                if( tIfd.m_tIfdType == IfdType.IFD0 && m_tIfdList[ (int)IfdType.IFD1 ].ModifiedSize > 0 )
                 {
                     iNextIfdOffset += iAppIfdSize;
                     iNextIfdOffset += m_tIfdList[ (int)IfdType.IFD0 ].ModifiedSize;
@@ -514,7 +514,7 @@ namespace Jaltevik
                 m_iIfd0Offset = ReadLong( ref m_tBuffer, ref iIndex );
                 
                 // Ifd0 
-                ReadIfd( ref m_tBuffer, m_iIfd0Offset + iIndex - 8, ref m_tIfdList[0].m_tTags );
+                ReadIfd( ref m_tBuffer, m_iIfd0Offset + iIndex - 8, ref m_tIfdList[ (int)IfdType.IFD0 ].m_tTags );
 
                 ReadThumbnail( ref m_tBuffer );
             }
@@ -571,10 +571,10 @@ namespace Jaltevik
                     ConvertEndian( ref tExifTag );
                 }
 
-                switch ((TagId)tExifTag.m_tId)
+                switch (tExifTag.m_tId)
                 {
                     case TagId.ExifIFD:
-                        ReadIfd(ref tBuffer, tExifTag.m_iOriginalOffset + 6, ref m_tIfdList[1].m_tTags);
+                        ReadIfd(ref tBuffer, tExifTag.m_iOriginalOffset + 6, ref m_tIfdList[(int)IfdType.EXIF_IFD].m_tTags);
                         break;
                     case TagId.JPEGInterchangeFormat:
                         m_iThumbnailOffset = tExifTag.m_iOriginalOffset + 6;
@@ -583,10 +583,10 @@ namespace Jaltevik
                         m_iThumbnailSize = tExifTag.m_iOriginalOffset;
                         break;
                     case TagId.GPSIFD:
-                        ReadIfd(ref tBuffer, tExifTag.m_iOriginalOffset + 6, ref m_tIfdList[2].m_tTags);
+                        ReadIfd(ref tBuffer, tExifTag.m_iOriginalOffset + 6, ref m_tIfdList[(int)IfdType.GPS_IFD].m_tTags);
                         break;
                     case TagId.InteroperabilityIFD:
-                        ReadIfd(ref tBuffer, tExifTag.m_iOriginalOffset + 6, ref m_tIfdList[3].m_tTags);
+                        ReadIfd(ref tBuffer, tExifTag.m_iOriginalOffset + 6, ref m_tIfdList[(int)IfdType.INTEROPERABILITY_IFD].m_tTags);
                         break;
                     default:
                         break;
