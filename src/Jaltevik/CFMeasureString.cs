@@ -94,13 +94,13 @@ namespace Jaltevik
 		public static Size MeasureString(Control control, string text, Rectangle rect)
 		{
 			Size sz = Size.Empty;
-			IntPtr fhwnd = control.Font.ToHfont();
+			IntPtr hFont = control.Font.ToHfont();
 			IntPtr hDC = GetDC(control.Handle);
 			using (Graphics graph = Graphics.FromHdc(hDC))
 			{
 				// The font must be selected into the DC before measuring, because DrawText
 				// measures with the DC's current font.
-				IntPtr defFont = SelectObject(hDC, fhwnd);
+				IntPtr defFont = SelectObject(hDC, hFont);
 				// Edit-control spacing is chosen only when the control is a TextBox.
 				sz = MeasureString(graph, text, rect, control is TextBox);
 				// The previous font is put back before the Graphics is disposed and the DC is
@@ -108,7 +108,7 @@ namespace Jaltevik
 				SelectObject(hDC, defFont);
 			}
 			ReleaseDC(control.Handle, hDC);
-			DeleteObject(fhwnd);
+			DeleteObject(hFont);
 			return sz;
 		}
 
@@ -117,18 +117,18 @@ namespace Jaltevik
 		public static Size MeasureString(Control control, string text, Rectangle rect, Font font)
 		{
 			Size sz = Size.Empty;
-			IntPtr fhwnd = font.ToHfont();
+			IntPtr hFont = font.ToHfont();
 			IntPtr hDC = GetDC(control.Handle);
 			using (Graphics graph = Graphics.FromHdc(hDC))
 			{
-				IntPtr defFont = SelectObject(hDC, fhwnd);
+				IntPtr defFont = SelectObject(hDC, hFont);
 				// Same as the overload above, but the font comes from the caller instead of the
 				// control.
 				sz = MeasureString(graph, text, rect, control is TextBox);
 				SelectObject(hDC, defFont);
 			}
 			ReleaseDC(control.Handle, hDC);
-			DeleteObject(fhwnd);
+			DeleteObject(hFont);
 			return sz;
 		}
 	}

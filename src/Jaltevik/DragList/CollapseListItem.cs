@@ -49,7 +49,7 @@ namespace Jaltevik.DragList
         public override void Render(int y)
         {
             Parent.Graphics.FillRectangle(background, 0, y, Width, Height);
-            Parent.Graphics.DrawString(title, font, whiteBrush, Parent.Intent, y + (int)((Height - size.Height) / 2));
+            Parent.Graphics.DrawString(title, font, whiteBrush, Parent.Indent, y + (int)((Height - size.Height) / 2));
 
             Image img = collapsed ? Global.Icons[12] : Global.Icons[11];
             Global.PutImageTargetHeight(Parent.Graphics, img, Width - Height, y + Height / 4, Height / 2 + 1);
@@ -75,8 +75,8 @@ namespace Jaltevik.DragList
 
             // frac runs from 0 to 1 when expanding and from 1 to 0 when collapsing, clamped at
             // both ends. Example: after 375 ms the children show half of childrenHeight.
-            float f = (float)(((float)elapsed) / transitionTime);
-            float frac = Math.Min(1, Math.Max(0, collapsed ? (float)(1 - f) : f));
+            float f = (float)elapsed / transitionTime;
+            float frac = Math.Min(1, Math.Max(0, collapsed ? 1 - f : f));
 
             int onPixels = (int) (childrenHeight * frac);
             int currentY = Parent.Items[startIndex].StartY;

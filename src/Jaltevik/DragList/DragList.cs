@@ -22,7 +22,7 @@ namespace Jaltevik.DragList
         public List<DragListItem> Items = new List<DragListItem>();
         public int rowHeight = 20;
         public int DefaultHeight = 40;
-        public int Intent = 4;
+        public int Indent = 4;
 
         private Bitmap buffer;
         private Graphics graphics;

@@ -199,8 +199,7 @@ namespace Jaltevik.Geocaching
         public static String DecodeFrom64(String encodedData)
         {
             byte[] encodedDataAsBytes = System.Convert.FromBase64String(encodedData);
-            String returnValue = System.Text.Encoding.Default.GetString(encodedDataAsBytes, 0, encodedDataAsBytes.Length);
-            return returnValue;
+            return System.Text.Encoding.Default.GetString(encodedDataAsBytes, 0, encodedDataAsBytes.Length);
         }
         /// <summary>
         /// Builds the "\/Date(ms)\/" form used in the JSON requests, in milliseconds since
@@ -208,20 +207,19 @@ namespace Jaltevik.Geocaching
         /// </summary>
         public static string GetUTCDate(DateTime date)
         {
-            long millisBeforeNNLogs = 0;
+            long milliseconds = 0;
                     
             TimeSpan t = date - new DateTime(1970, 1, 1);
-            millisBeforeNNLogs = Convert.ToInt64(t.TotalMilliseconds);
+            milliseconds = Convert.ToInt64(t.TotalMilliseconds);
 
             // The local UTC offset of the date is subtracted and a fixed 28800000 ms, that is 8
             // hours, is added. Example: at UTC+2 the result is 6 hours later than the plain
             // millisecond count.
             long zoneOffset = 28800000 - Convert.ToInt64(TimeZone.CurrentTimeZone.GetUtcOffset(date).TotalMilliseconds);
                     
-            millisBeforeNNLogs += zoneOffset;
+            milliseconds += zoneOffset;
 
-            string check = @"\/Date(" + millisBeforeNNLogs + @")\/";
-            return check;
+            return @"\/Date(" + milliseconds + @")\/";
         }
 
         public Groundspeak()
@@ -762,19 +760,19 @@ namespace Jaltevik.Geocaching
                 this.cookieManager.PublishCookies(request);
 
                 // Write POST data.
-                string ourX = DictionaryExtensions.CreateFormDataBoundary();
-                request.ContentType = "multipart/form-data; boundary=" + ourX;
+                string boundary = DictionaryExtensions.CreateFormDataBoundary();
+                request.ContentType = "multipart/form-data; boundary=" + boundary;
                 // Build a string version of your footer w/ the proper boundary text in and write it into the stream after your other content is written
-                byte[] bytesFooter = System.Text.Encoding.UTF8.GetBytes("--" + ourX + "--");
+                byte[] bytesFooter = System.Text.Encoding.UTF8.GetBytes("--" + boundary + "--");
                 Stream requestStream = request.GetRequestStream();
 
                 //write the content of postData into the mutipart-form
 
-                DictionaryExtensions.WriteMultipartFormData(postData, requestStream,ourX);
+                DictionaryExtensions.WriteMultipartFormData(postData, requestStream,boundary);
 
-                fileToUpload.WriteMultipartFormData( requestStream,ourX, fileMimeType, fileFormKey);
+                fileToUpload.WriteMultipartFormData( requestStream,boundary, fileMimeType, fileFormKey);
 
-                DictionaryExtensions.WriteMultipartFormData(postData2, requestStream, ourX);
+                DictionaryExtensions.WriteMultipartFormData(postData2, requestStream, boundary);
 
 
                 requestStream.Write(bytesFooter, 0, bytesFooter.Length);

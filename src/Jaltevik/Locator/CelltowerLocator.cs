@@ -92,13 +92,13 @@ namespace Jaltevik.Locator
 
                 // Needs at least three dash-separated parts. The parts are reordered, so "a-b-c"
                 // becomes {"c", "0", "b", "a"}.
-                String[] ParsedCellId2= {ParsedCellId[2], "0", ParsedCellId[1], ParsedCellId[0]};
+                String[] LookupCellId= {ParsedCellId[2], "0", ParsedCellId[1], ParsedCellId[0]};
 
                 String[] LatLon;
                 try {
 			// The reply is split on '|' into latitude then longitude. Any failure of the lookup
 			// ends with false.
-			LatLon= GMM.GetLatLng(ParsedCellId2).Split('|');
+			LatLon= GMM.GetLatLng(LookupCellId).Split('|');
                 }
                 catch
                 {
@@ -133,8 +133,8 @@ namespace Jaltevik.Locator
                 //we have no position
                 if (!RecordExists)
                 {
-                    // Stores 0/0 as a placeholder for this cell. Line 73 treats it as unknown, so
-                    // it is replaced once internet access is allowed.
+                    // Stores 0/0 as a placeholder for this cell. The cache lookup above treats it
+                    // as unknown, so it is replaced once internet access is allowed.
                     cmd = new SqlCeCommand("insert into CelltowerLocation(CellId, Latitude, Longitude) values(@cellid, @latitude, @longitude)", Database.Data.Connection);
                     cmd.Parameters.Add("@cellid", System.Data.DbType.String).Value = CellId;
                     cmd.Parameters.Add("@latitude", System.Data.DbType.Double).Value = 0;
