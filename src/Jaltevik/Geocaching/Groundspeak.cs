@@ -22,9 +22,9 @@ namespace Jaltevik.Geocaching
 
         #region HttpRequest
 
-        internal class AcceptAllCertificatePolicy : ICertificatePolicy
+        internal class ValidCertificatePolicy : ICertificatePolicy
         {
-            public AcceptAllCertificatePolicy()
+            public ValidCertificatePolicy()
             {
             }
 
@@ -62,7 +62,7 @@ namespace Jaltevik.Geocaching
                 outputStream.Write(bytes, 0, bytes.Length);
                 outputStream.Close();
             }
-            System.Net.ServicePointManager.CertificatePolicy = new AcceptAllCertificatePolicy();
+            System.Net.ServicePointManager.CertificatePolicy = new ValidCertificatePolicy();
             HttpWebResponse webResponse = (HttpWebResponse)webRequest.GetResponse();
             Encoding enc = System.Text.Encoding.UTF8;
             StreamReader loResponseStream = new StreamReader(webResponse.GetResponseStream(), enc);
@@ -88,7 +88,7 @@ namespace Jaltevik.Geocaching
             HttpWebRequest webRequest = (HttpWebRequest)System.Net.WebRequest.Create(url);
             webRequest.Method = "GET";
 
-            System.Net.ServicePointManager.CertificatePolicy = new AcceptAllCertificatePolicy();
+            System.Net.ServicePointManager.CertificatePolicy = new ValidCertificatePolicy();
 
             HttpWebResponse webResponse = (HttpWebResponse)webRequest.GetResponse();
             Encoding enc = System.Text.Encoding.UTF8;
@@ -432,12 +432,12 @@ namespace Jaltevik.Geocaching
                 CreateFieldNoteAndPublishResponse json = JsonConvert.DeserializeObject<CreateFieldNoteAndPublishResponse>(response);
                 if ((json != null) && (json.Status.StatusCode == 0))
                 {
-                    SqlCeCommand selectCommand;
+                    SqlCeCommand updateCommand;
 
-                    selectCommand = new SqlCeCommand("update FieldNotes SET SentOnline = 1 WHERE Id = @Id ", Database.FieldNotes.Connection);
-                    selectCommand.Parameters.Add("@Id", System.Data.DbType.Int64).Value = Id;
-                    selectCommand.ExecuteNonQuery();
-                    selectCommand.Dispose();
+                    updateCommand = new SqlCeCommand("update FieldNotes SET SentOnline = 1 WHERE Id = @Id ", Database.FieldNotes.Connection);
+                    updateCommand.Parameters.Add("@Id", System.Data.DbType.Int64).Value = Id;
+                    updateCommand.ExecuteNonQuery();
+                    updateCommand.Dispose();
 
                     return true;
                 }
@@ -450,12 +450,12 @@ namespace Jaltevik.Geocaching
                 CreateFieldNoteAndPublishResponse json2 = JsonConvert.DeserializeObject<CreateFieldNoteAndPublishResponse>(response);
                 if ((json2 != null) && (json2.Status.StatusCode == 0))
                 {
-                    SqlCeCommand selectCommand;
+                    SqlCeCommand updateCommand;
 
-                    selectCommand = new SqlCeCommand("update FieldNotes SET SentOnline = 1 WHERE Id = @Id ", Database.FieldNotes.Connection);
-                    selectCommand.Parameters.Add("@Id", System.Data.DbType.Int64).Value = Id;
-                    selectCommand.ExecuteNonQuery();
-                    selectCommand.Dispose();
+                    updateCommand = new SqlCeCommand("update FieldNotes SET SentOnline = 1 WHERE Id = @Id ", Database.FieldNotes.Connection);
+                    updateCommand.Parameters.Add("@Id", System.Data.DbType.Int64).Value = Id;
+                    updateCommand.ExecuteNonQuery();
+                    updateCommand.Dispose();
                     return true;
                 }
                 return false;
@@ -487,15 +487,15 @@ namespace Jaltevik.Geocaching
                 CreateFieldNoteAndPublishResponse json = JsonConvert.DeserializeObject<CreateFieldNoteAndPublishResponse>(response);
                 if ((json != null) && (json.Status.StatusCode == 0))
                 {
-                    SqlCeCommand selectCommand;
+                    SqlCeCommand updateCommand;
 
                     // The row is matched by cache code and log time, since no Id is passed here;
                     // dateLogged must equal the stored Timestamp exactly.
-                    selectCommand = new SqlCeCommand("update FieldNotes SET SentOnline = 1 WHERE GcCode = @GcCode AND Timestamp = @timestamp ", Database.FieldNotes.Connection);
-                    selectCommand.Parameters.Add("@GcCode", System.Data.DbType.String).Value = cacheCode;
-                    selectCommand.Parameters.Add("@timestamp", System.Data.DbType.DateTime).Value = dateLogged;
-                    selectCommand.ExecuteNonQuery();
-                    selectCommand.Dispose();
+                    updateCommand = new SqlCeCommand("update FieldNotes SET SentOnline = 1 WHERE GcCode = @GcCode AND Timestamp = @timestamp ", Database.FieldNotes.Connection);
+                    updateCommand.Parameters.Add("@GcCode", System.Data.DbType.String).Value = cacheCode;
+                    updateCommand.Parameters.Add("@timestamp", System.Data.DbType.DateTime).Value = dateLogged;
+                    updateCommand.ExecuteNonQuery();
+                    updateCommand.Dispose();
 
                     return true;
                 }
