@@ -162,10 +162,11 @@ namespace OpenNETCF.IO.Serial.GPS
         public void Stop()
         {
             running = false;
-            if (port != null)
+            // One caller alone closes the port, as Stop may run on two threads at once.
+            SerialPort closing = Interlocked.Exchange(ref port, null);
+            if (closing != null)
             {
-                port.Close();
-                port = null;
+                closing.Close();
                 if (GpsCommState != null) GpsCommState(this, new GpsCommStateEventArgs(false));
             }
         }
@@ -182,6 +183,11 @@ namespace OpenNETCF.IO.Serial.GPS
                 }
                 catch (TimeoutException)
                 {
+                    continue;
+                }
+                catch (System.IO.IOException)
+                {
+                    // Another reader of the same pseudo-terminal took the data first: read again.
                     continue;
                 }
                 catch (Exception)
