@@ -63,6 +63,8 @@ public class LocatorTests
             locator.Open();
             if (first != null)
                 Assert.False(first.IsOpen);
+            // Mono can crash when readers are aborted in quick succession: the new one starts reading first.
+            Thread.Sleep(300);
 
             locator.Close();
             locator.Open();
