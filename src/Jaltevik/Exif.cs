@@ -367,14 +367,15 @@ namespace Jaltevik
                     WriteWord( ref tAppBuffer, ref iIndex, (int)tExifTag.m_tType );
                     WriteLong( ref tAppBuffer, ref iIndex, tExifTag.m_iSize );
                     
-                    tExifTagBigEndian = new Tag();
-                    tExifTagBigEndian.m_tType = tExifTag.m_tType;
-                    tExifTagBigEndian.m_iSize = tExifTag.m_iSize;
-                    tExifTagBigEndian.m_tValue = (byte[])tExifTag.m_tValue.Clone();
+                    tExifTagBigEndian = tExifTag;
                     
                     if( m_tTiffInfo.m_bLittleEndian == false )
                     {
-                        // Convert tag to big endian value
+                        // Convert a copy of the tag to big endian value, so the tag itself stays as read
+                        tExifTagBigEndian = new Tag();
+                        tExifTagBigEndian.m_tType = tExifTag.m_tType;
+                        tExifTagBigEndian.m_iSize = tExifTag.m_iSize;
+                        tExifTagBigEndian.m_tValue = (byte[])tExifTag.m_tValue.Clone();
                         ConvertEndian( ref tExifTagBigEndian );
                     }
                     
